@@ -14,6 +14,8 @@ namespace GettingStartedOutlookAddIn
 {
     public partial class DemoRibbon
     {
+        private string Work_Dll_DORRARA_Dir;
+
         private void DemoRibbon_Load(object sender, RibbonUIEventArgs e)
         {
 
@@ -102,6 +104,7 @@ namespace GettingStartedOutlookAddIn
                         }
 
                         mailItem.Attachments[i].SaveAsFile(attachPath);
+                        iAttachCount++;
 
                         arguments += attachPath + ";";
 
@@ -119,7 +122,7 @@ namespace GettingStartedOutlookAddIn
                 File.AppendAllText("output.txt",
                     tmpemailpath + " was saved." + Environment.NewLine);
 
-                arguments += tmppath.Trim() + "\\";
+                arguments += tmppath.Trim() + Path.DirectorySeparatorChar;
 
                 File.AppendAllText("output.txt",
                     fullpath + " " + arguments + Environment.NewLine);
