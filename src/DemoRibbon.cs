@@ -15,6 +15,7 @@ namespace GettingStartedOutlookAddIn
     public partial class DemoRibbon
     {
         private string Work_Dll_DORRARA_Dir;
+        private static readonly string OutputFile = Path.Combine(Path.GetTempPath(), "output.txt");
 
         private void DemoRibbon_Load(object sender, RibbonUIEventArgs e)
         {
@@ -28,13 +29,13 @@ namespace GettingStartedOutlookAddIn
                 int iCounter = 1;
                 int iAttachCount = 0;
 
-                File.WriteAllText("output.txt", "START");
+                File.WriteAllText(OutputFile, "START");
 
                 Outlook.Application outlookApp = Globals.ThisAddIn.Application;
                 string arguments = "DontShowFrm7 " + GetUserId() + ";";
 
                 string tmppath = Path.Combine(Path.GetTempPath(), "OL_TikimTmp");
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "DIRECTORY " + tmppath + Environment.NewLine);
 
                 Directory.CreateDirectory(tmppath);
@@ -47,7 +48,7 @@ namespace GettingStartedOutlookAddIn
                 }
 
                 string tmpemailpath = Path.Combine(tmppath, "TmpEmail.msg");
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "TmpEmail.msg " + Path.Combine(tmppath, "TmpEmail.msg") + Environment.NewLine);
 
                 arguments += tmpemailpath + ";";
@@ -55,29 +56,29 @@ namespace GettingStartedOutlookAddIn
 
                 Outlook.Inspector inspector1;
                 inspector1 = outlookApp.ActiveInspector();
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Checking if this is MailItem... " + Environment.NewLine);
 
                 if (!(inspector1.CurrentItem is Outlook.MailItem mailItem)) return;
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Checking Work_Dll_DORRARA_Dir " + Environment.NewLine);
 
                 Work_Dll_DORRARA_Dir = GetWorkDllDorraraDirFromRegistry();
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Checking Work_Dll_DORRARA_Dir = " + Work_Dll_DORRARA_Dir + Environment.NewLine);
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                 "Checking fullpath..." + Environment.NewLine);
                 string fullpath = Path.Combine(
                     (Work_Dll_DORRARA_Dir),
                     "Tikim2000",
                     "TikimSecure.exe");
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Checking fullpath = " + fullpath + Environment.NewLine);
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Checking Attachments for " + mailItem.Subject + Environment.NewLine);
 
                 string strBody = mailItem.HTMLBody;
@@ -108,23 +109,23 @@ namespace GettingStartedOutlookAddIn
 
                         arguments += attachPath + ";";
 
-                        File.AppendAllText("output.txt",
+                        File.AppendAllText(OutputFile,
                             "Attachments fullpath = " + Path.Combine(tmppath, attachName) + Environment.NewLine);
 
                     }
                 }
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     "Saving " + tmpemailpath + Environment.NewLine);
 
                 mailItem.SaveAs(tmpemailpath, Type.Missing);
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     tmpemailpath + " was saved." + Environment.NewLine);
 
                 arguments += tmppath.Trim() + Path.DirectorySeparatorChar;
 
-                File.AppendAllText("output.txt",
+                File.AppendAllText(OutputFile,
                     fullpath + " " + arguments + Environment.NewLine);
 
                 string ItemDetails = "START ITEM: " + 1 + Environment.NewLine;
@@ -133,17 +134,17 @@ namespace GettingStartedOutlookAddIn
                 ItemDetails += "DATE: " + mailItem.CreationTime + Environment.NewLine;
                 ItemDetails += "END ITEM: " + 1 + Environment.NewLine;
 
-                StartProcess(fullpath, arguments);
-
                 File.WriteAllText(
                     Path.Combine(tmppath, "ADDINS_ITEM_OUTLK.txt"),
                     ItemDetails,
                     Encoding.GetEncoding(1255));
 
+                StartProcess(fullpath, arguments);
+
             }
             catch (Exception ex)
             {
-                File.WriteAllText("output.txt", ex.ToString());
+                File.WriteAllText(OutputFile, ex.ToString());
             }
         }
 
@@ -221,6 +222,7 @@ namespace GettingStartedOutlookAddIn
 
 
                 process.Start();
+                process.BeginOutputReadLine();
             }
             catch (Exception ex)
             {

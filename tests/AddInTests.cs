@@ -39,7 +39,16 @@ namespace Tests
             SignIn();
             File.Delete(Request);
 
-            Host.Program.Click(Host.Program.Open(AddIn, Mail(Attach("a", "one"), Attach("b", "three")), ""), "buttonDemo");
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = "/proc"; // a working folder that the add-in can't write to
+            try
+            {
+                Host.Program.Click(Host.Program.Open(AddIn, Mail(Attach("a", "one"), Attach("b", "three")), ""), "buttonDemo");
+            }
+            finally
+            {
+                Environment.CurrentDirectory = folder;
+            }
 
             Assert.Equal(new[] { "1.html", "1_0_a.txt", "1_1_a.txt", "ADDINS_ITEM_OUTLK.txt", "TmpEmail.msg" },
                 Directory.GetFiles(TmpPath).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
