@@ -6,7 +6,6 @@ using System.Diagnostics;
 using Microsoft.Office.Tools.Ribbon;
 using Word = Microsoft.Office.Interop.Word;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 
 
