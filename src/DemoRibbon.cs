@@ -70,7 +70,7 @@ namespace GettingStartedOutlookAddIn
                 File.AppendAllText(OutputFile,
                 "Checking fullpath..." + Environment.NewLine);
                 string fullpath = Path.Combine(
-                    (Work_Dll_DORRARA_Dir),
+                    Work_Dll_DORRARA_Dir,
                     "Tikim2000",
                     "TikimSecure.exe");
 
@@ -151,11 +151,10 @@ namespace GettingStartedOutlookAddIn
         {
             try
             {
-                string dorraraDll = (string)Registry.GetValue(
+                return (string)Registry.GetValue(
                      "HKEY_CURRENT_USER\\Software\\VB and VBA Program Settings\\DorraRa\\Path",
                      "Work_Dll_DORRARA_Dir",
-                     string.Empty) ?? ""; 
-                return dorraraDll;
+                     string.Empty) ?? "";
             }
             catch
             {
