@@ -48,7 +48,7 @@ namespace GettingStartedOutlookAddIn
 
                 string tmpemailpath = Path.Combine(tmppath, "TmpEmail.msg");
                 File.AppendAllText(OutputFile,
-                    "TmpEmail.msg " + Path.Combine(tmppath, "TmpEmail.msg") + Environment.NewLine);
+                    "TmpEmail.msg " + tmpemailpath + Environment.NewLine);
 
                 arguments += tmpemailpath + ";";
 
@@ -127,11 +127,11 @@ namespace GettingStartedOutlookAddIn
                 File.AppendAllText(OutputFile,
                     fullpath + " " + arguments + Environment.NewLine);
 
-                string ItemDetails = "START ITEM: " + 1 + Environment.NewLine;
+                string ItemDetails = "START ITEM: " + iCounter + Environment.NewLine;
                 ItemDetails += "FROM: " + mailItem.SenderName + Environment.NewLine;
                 ItemDetails += "SUBJECT: " + mailItem.Subject + Environment.NewLine;
                 ItemDetails += "DATE: " + mailItem.CreationTime + Environment.NewLine;
-                ItemDetails += "END ITEM: " + 1 + Environment.NewLine;
+                ItemDetails += "END ITEM: " + iCounter + Environment.NewLine;
 
                 File.WriteAllText(
                     Path.Combine(tmppath, "ADDINS_ITEM_OUTLK.txt"),
