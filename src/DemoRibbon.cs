@@ -53,12 +53,12 @@ namespace GettingStartedOutlookAddIn
                 arguments += tmpemailpath + ";";
 
 
-                Outlook.Inspector inspector1;
-                inspector1 = outlookApp.ActiveInspector();
+                Outlook.Inspector inspector;
+                inspector = outlookApp.ActiveInspector();
                 File.AppendAllText(OutputFile,
                     "Checking if this is MailItem... " + Environment.NewLine);
 
-                if (!(inspector1.CurrentItem is Outlook.MailItem mailItem)) return;
+                if (!(inspector.CurrentItem is Outlook.MailItem mailItem)) return;
 
                 File.AppendAllText(OutputFile,
                     "Checking Work_Dll_DORRARA_Dir " + Environment.NewLine);
